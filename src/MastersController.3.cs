@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Web.Security;
 using AlneRio.Models;
-using AlneRio.Filters;
-using WebMatrix.WebData;
 using System.Data.Entity;
 using System.Net.Mail;
 using System.Web.Hosting;

@@ -6,9 +6,8 @@ using AlneRio.Models;
 
 namespace AlneRio.Controllers
 {
-      public class MastersController : Controller
+      public partial class MastersController : Controller
       {
-            UsersContext db = new UsersContext();
             public ActionResult MasterInput()
             {
                   ViewBag.CISS = db.Docss.Where(ab => ab.status == 1);

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using WebMatrix.WebData;
 using System.Data;
 using System.Data.Entity;
 using System;
@@ -418,12 +417,6 @@ namespace AlneRio.Controllers
                 return "Error";
             }
 
-        }
-
-        private static string ToFileNamePart(string value)
-        {
-            char[] invalid = Path.GetInvalidFileNameChars();
-            return new string((value ?? "").Select(c => invalid.Contains(c) ? '_' : c).ToArray());
         }
     }
 

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Mvc;
 using AlneRio.Models;
 using System.Data.Entity;
-using WebMatrix.WebData;
 using System.Transactions;
 using System.Data.Entity.Migrations;
 using System.Data.SqlClient;

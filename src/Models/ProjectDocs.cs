@@ -1,0 +1,18 @@
+using System;
+
+namespace AlneRio.Models
+{
+    public class ProjectDocs
+    {
+        public int id { get; set; }
+        public string project { get; set; }
+        public string documents { get; set; }
+        public int status { get; set; }
+        public DateTime? dateadded { get; set; }
+        public string added_by { get; set; }
+        public DateTime? dateupdate { get; set; }
+        public string updated_by { get; set; }
+        public DateTime? deletedate { get; set; }
+        public string deletedby { get; set; }
+    }
+}
