@@ -838,9 +838,7 @@ namespace AlneRio.Controllers
             // gaps between them are 60, 30, 45, 60, 15 and 60 days. For a notice on 1 Jan 2024,
             // the milestones fall on 1 Mar, 31 Mar, 15 May, 14 Jul, 29 Jul and 27 Sep 2024.
             DateTime capital = Convert.ToDateTime(Notice).AddDays(60);
-            // The "{0:yyyy }" format keeps its trailing space, so this year string ends in a
-            // space, e.g. "2024 ". The other projected year fields have no trailing space.
-            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy }", capital);
+            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
             model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
             model.submissiondateprojected30 = Convert.ToDateTime(capital);
 
@@ -916,9 +914,7 @@ namespace AlneRio.Controllers
             // Save_PreBIRAgingReportIHFBIR. Otherwise a row re-dated here would project
             // differently from a newly created one.
             DateTime capital = Convert.ToDateTime(Notice).AddDays(60);
-            // Same trailing-space format as on creation, so the stored year keeps its space after
-            // an update.
-            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy }", capital);
+            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
             model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
             model.submissiondateprojected30 = Convert.ToDateTime(capital);
 
@@ -966,10 +962,8 @@ namespace AlneRio.Controllers
 
             AgingReport model = db.agingreports.Find(id);
             model.submission_date_bir = Convert.ToDateTime(Sub);
-            // Both formats end in a space, so the stored month and year carry a trailing space,
-            // e.g. "March " and "2024 ".
-            model.monthsubactbir = string.Format("{0:MMMM }", Sub);
-            model.yearsubactbir = string.Format("{0:yyyy }", Sub);
+            model.monthsubactbir = string.Format("{0:MMMM}", Sub);
+            model.yearsubactbir = string.Format("{0:yyyy}", Sub);
 
             db.Entry(model).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();

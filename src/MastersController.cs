@@ -59,7 +59,7 @@ namespace AlneRio.Controllers
         public static string GetUsernameUsingIDNO(string idno)
         {
             UsersContext db = new UsersContext();
-            var qw = db.Users.Where(emp => emp.username == idno).FirstOrDefault().username;
+            var qw = db.Users.Where(emp => emp.username == idno).Select(emp => emp.username).FirstOrDefault();
             if (qw != null)
             {
                 return qw.ToString();
