@@ -15,6 +15,9 @@ namespace AlneRio
                 url: "{controller}/{action}/{id}",
                 defaults: new { controller = "Masters", action = "DocumentStatus", id = UrlParameter.Optional });
 
+            ViewEngines.Engines.Clear();
+            ViewEngines.Engines.Add(new AnyCaseViewEngine());
+
             // The controllers save uploads into these folders.
             Directory.CreateDirectory(Server.MapPath("~/Documents"));
             Directory.CreateDirectory(Server.MapPath("~/CancelledFile"));
