@@ -9,24 +9,6 @@ namespace AlneRio.Tests
     /// <summary>What each screen's action hands its view.</summary>
     public class ScreenTests
     {
-        private readonly UsersContext db = new UsersContext();
-
-        private ClientInfoStatus Account(int status)
-        {
-            var account = new ClientInfoStatus { account = Site.Unique("A"), generatedcode = Site.Unique("G"), status = status };
-            db.Account.Add(account);
-            db.SaveChanges();
-            return account;
-        }
-
-        private PreBIR PreBir(string code, int status)
-        {
-            var prebir = new PreBIR { generatedcode = code, status = status };
-            db.Prebir.Add(prebir);
-            db.SaveChanges();
-            return prebir;
-        }
-
         private static List<int> Ids(object rows)
         {
             return ((IEnumerable<object>)rows).Select(row => (int)((dynamic)row).id).ToList();
@@ -35,8 +17,8 @@ namespace AlneRio.Tests
         [Fact]
         public void DocumentStatusListsAccountsInProcessAndTheExportSheet()
         {
-            var inProcess = Account(7);
-            var done = Account(8);
+            var inProcess = Site.Account(7);
+            var done = Site.Account(8);
             Site.Controller().Export(inProcess.generatedcode, inProcess.account, "U1", "P", "HDMF", "2024-01-05");
             var controller = Site.Controller();
             Assert.IsType<ViewResult>(controller.DocumentStatus());
@@ -49,9 +31,9 @@ namespace AlneRio.Tests
         [Fact]
         public void TurnOverListsReadyAccountsAndHistoryListsTurnedOverOnes()
         {
-            var ready = Account(7);
-            var inProcess = Account(6);
-            var done = Account(8);
+            var ready = Site.Account(7);
+            var inProcess = Site.Account(6);
+            var done = Site.Account(8);
             var controller = Site.Controller();
             controller.TurnOver();
             List<int> forProcess = Ids(controller.ViewBag.forprocess);
@@ -67,9 +49,9 @@ namespace AlneRio.Tests
         [Fact]
         public void MasterAndAccountHistoryShowOneAccountWithItsStages()
         {
-            var account = Account(2);
-            var saved = PreBir(account.generatedcode, 1);
-            var approved = PreBir(account.generatedcode, 2);
+            var account = Site.Account(2);
+            var saved = Site.PreBir(account.generatedcode, 1);
+            var approved = Site.PreBir(account.generatedcode, 2);
             var controller = Site.Controller();
             controller.Master(account.id);
             Assert.Equal(new[] { account.id }, Ids(controller.ViewBag.client));
@@ -88,9 +70,9 @@ namespace AlneRio.Tests
         public void ApprovalListsSavedPreBirAndArchiveListsPulledOutAndCancelled()
         {
             string code = Site.Unique("G");
-            var saved = PreBir(code, 1);
-            var pulledOut = PreBir(code, 3);
-            var cancelled = PreBir(code, 4);
+            var saved = Site.PreBir(code, 1);
+            var pulledOut = Site.PreBir(code, 3);
+            var cancelled = Site.PreBir(code, 4);
             var controller = Site.Controller();
             controller.DocumentApprov();
             List<int> forApproval = Ids(controller.ViewBag.prebir);

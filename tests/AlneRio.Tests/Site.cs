@@ -30,6 +30,46 @@ namespace AlneRio.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
+        /// <summary>An account saved with the given status, under a code of its own.</summary>
+        public static ClientInfoStatus Account(int status = 1)
+        {
+            var db = new UsersContext();
+            var account = new ClientInfoStatus { account = Unique("A"), generatedcode = Unique("G"), unit_no = "U1", status = status };
+            db.Account.Add(account);
+            db.SaveChanges();
+            return account;
+        }
+
+        public static PreBIR PreBir(string code, int status = 1)
+        {
+            var db = new UsersContext();
+            var prebir = new PreBIR { generatedcode = code, status = status };
+            db.Prebir.Add(prebir);
+            db.SaveChanges();
+            return prebir;
+        }
+
+        /// <summary>A posted file of the given content type; SaveAs writes it.</summary>
+        public class Upload : HttpPostedFileBase
+        {
+            private readonly string type;
+
+            public Upload(string type)
+            {
+                this.type = type;
+            }
+
+            public override string ContentType { get { return type; } }
+            public override string FileName { get { return "scan.pdf"; } }
+            public override int ContentLength { get { return 4; } }
+            public override Stream InputStream { get { return new MemoryStream(new byte[4]); } }
+
+            public override void SaveAs(string filename)
+            {
+                File.WriteAllText(filename, "%PDF");
+            }
+        }
+
         private class Context : HttpContextBase
         {
             private readonly IPrincipal user;
