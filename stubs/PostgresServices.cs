@@ -52,7 +52,7 @@ namespace AlneRio.Stubs
         /// Turns the T-SQL that EF6 writes into PostgreSQL: names lower-cased and double-quoted,
         /// TOP into LIMIT, APPLY into LATERAL joins, the identity read-back into RETURNING.
         /// </summary>
-        public static string ToPostgres(string sql)
+        private static string ToPostgres(string sql)
         {
             sql = Token.Replace(sql.Replace("[dbo].", ""), m => m.Groups[1].Success ? "\"" + m.Groups[1].Value.ToLowerInvariant() + "\"" : m.Value.TrimStart('N'));
             sql = Regex.Replace(sql, @"^INSERT ", "INSERT INTO ");
