@@ -54,7 +54,7 @@ namespace AlneRio.Stubs
         /// </summary>
         private static string ToPostgres(string sql)
         {
-            sql = Token.Replace(sql.Replace("[dbo].", ""), m => m.Groups[1].Success ? "\"" + m.Groups[1].Value.ToLowerInvariant() + "\"" : m.Value.TrimStart('N'));
+            sql = Token.Replace(sql.Replace("[dbo].", ""), m => m.Groups[1].Success ? Quote(m.Groups[1].Value) : m.Value.TrimStart('N'));
             sql = Regex.Replace(sql, @"^INSERT ", "INSERT INTO ");
             sql = Regex.Replace(sql, @"\s+SELECT (""\w+"")\s+FROM .*\s+WHERE @@ROWCOUNT > 0 AND .* = scope_identity\(\)", " RETURNING $1");
             sql = Regex.Replace(sql, @"\bAS nvarchar\(max\)", "AS text");

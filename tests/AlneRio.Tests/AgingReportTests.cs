@@ -45,7 +45,8 @@ namespace AlneRio.Tests
             Site.Controller().Save_PreBIRAgingReportHDMF("Cruz, Ana", code, "U1", new DateTime(2024, 2, 1), "HDMF", new DateTime(2024, 1, 1), new DateTime(2024, 1, 1), new DateTime(2024, 1, 1));
             int id = Report(code).id;
             Assert.Equal("saveagingbir", Site.Controller().Save_BIRAgingReportHDMFRealesSubmission(id, new DateTime(2024, 3, 1), new DateTime(2024, 4, 1)));
-            Assert.Equal(new[] { "March", "2024", "April", "2024" }, new[] { Report(code).monthsubactbir, Report(code).yearsubactbir, Report(code).monthreabir, Report(code).yearreabir });
+            var released = Report(code);
+            Assert.Equal(new[] { "March", "2024", "April", "2024" }, new[] { released.monthsubactbir, released.yearsubactbir, released.monthreabir, released.yearreabir });
             Assert.Equal("saveagingbirihfbank", Site.Controller().Save_BIRAgingReportIHFBank(id, new DateTime(2025, 5, 1), new DateTime(2025, 6, 1)));
             Assert.Equal("saveagingrod", Site.Controller().Save_RODAgingReportSubRel(id, new DateTime(2025, 7, 1), new DateTime(2025, 8, 1)));
             Assert.Equal("saveagingrod", Site.Controller().Update_RODAgingReportSubmitted(id, new DateTime(2025, 9, 1)));
@@ -67,8 +68,9 @@ namespace AlneRio.Tests
 
             var later = new DateTime(2024, 11, 20);
             Assert.Equal("saveagingbir", Site.Controller().UpdateNoticeofullpaymentdate(Report(code).id, later));
-            AssertProjected(Report(code), later);
-            Assert.Equal(new[] { "November", "2024" }, new[] { Report(code).month_notice_of_fullpayment_date, Report(code).year_notice_of_fullpayment_date });
+            var redated = Report(code);
+            AssertProjected(redated, later);
+            Assert.Equal(new[] { "November", "2024" }, new[] { redated.month_notice_of_fullpayment_date, redated.year_notice_of_fullpayment_date });
         }
 
         private static void AssertProjected(AgingReport report, DateTime notice)
