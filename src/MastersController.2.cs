@@ -41,10 +41,10 @@ namespace AlneRio.Controllers
 
                     var personal = filenamex.Split('.');
 
-                    // The name is the sanitized account name, a space, then a 12-hour timestamp
-                    // with AM/PM, e.g. "Cruz, Ana 05032024_023015PM.pdf". Two uploads for the same
-                    // account within the same second get the same name.
-                    fileName = ToFileNamePart(accountname) + ' ' + DateTime.Now.ToString("ddMMyyyy_hhmmsstt") + file_ext;
+                    // The name is the sanitized account name, a space, then a 12-hour timestamp to the
+                    // millisecond with AM/PM, e.g. "Cruz, Ana 05032024_023015123PM.pdf". Two uploads for
+                    // the same account within the same millisecond get the same name.
+                    fileName = ToFileNamePart(accountname) + ' ' + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + file_ext;
                     // The file is written to disk before the row is saved, so a failed SaveChanges
                     // leaves the PDF on disk with no row pointing to it.
                     file.SaveAs(Server.MapPath("/Documents/") + fileName);
@@ -72,7 +72,7 @@ namespace AlneRio.Controllers
                 }
                 else
                 {
-                    ViewBag.Message = "ERROR: file must pdf";
+                    TempData["Message"] = "ERROR: file must pdf";
                     return Redirect("../Masters/DocumentStatus");
                 }
 
@@ -81,7 +81,7 @@ namespace AlneRio.Controllers
             {
 
 
-                ViewBag.Message = "ERROR: file must be uploaded";
+                TempData["Message"] = "ERROR: file must be uploaded";
                 return Redirect("../Masters/DocumentStatus");
             }
         }
@@ -111,6 +111,7 @@ namespace AlneRio.Controllers
         /// Stores the incoming status plus one, e.g. a posted 2 becomes 3. Callers send the current
         /// status, not the new one.
         /// </summary>
+        [HttpPost]
         public string UpdateClientSatatus(int id, int status)
         {
             try
@@ -198,39 +199,38 @@ namespace AlneRio.Controllers
 
             PreBIR model = new PreBIR();
 
-            // An empty string leaves the date unset. A null value still passes this check, and
-            // Convert.ToDateTime(null) yields DateTime.MinValue. Text that does not parse throws
+            // An empty or omitted (null) date leaves the date unset. Text that does not parse throws
             // FormatException, and then nothing is saved.
-            if (Fullpay != "")
+            if (!string.IsNullOrEmpty(Fullpay))
             {
                 // The full-payment date is stored in unit_no as the field stands.
                 model.unit_no = Convert.ToDateTime(Fullpay);
             }
-            if (DOAS != "")
+            if (!string.IsNullOrEmpty(DOAS))
             {
                 model.doas = Convert.ToDateTime(DOAS);
             }
-            if (Dst != "")
+            if (!string.IsNullOrEmpty(Dst))
             {
                 model.dst = Convert.ToDateTime(Dst);
             }
-            if (Notarized != "")
+            if (!string.IsNullOrEmpty(Notarized))
             {
                 model.notarized_doas = Convert.ToDateTime(Notarized);
             }
-            if (Transfer != "")
+            if (!string.IsNullOrEmpty(Transfer))
             {
                 model.transfer_tax = Convert.ToDateTime(Transfer);
             }
-            if (Ewt != "")
+            if (!string.IsNullOrEmpty(Ewt))
             {
                 model.ewt = Convert.ToDateTime(Ewt);
             }
-            if (Cts != "")
+            if (!string.IsNullOrEmpty(Cts))
             {
                 model.cts = Convert.ToDateTime(Cts);
             }
-            if (Receipt != "")
+            if (!string.IsNullOrEmpty(Receipt))
             {
                 model.receipts = Convert.ToDateTime(Receipt);
             }
@@ -295,31 +295,31 @@ namespace AlneRio.Controllers
 
             // Same as Save_DocumentStatus, but without a full-payment date, so unit_no is never
             // set by this path.
-            if (DOAS != "")
+            if (!string.IsNullOrEmpty(DOAS))
             {
                 model.doas = Convert.ToDateTime(DOAS);
             }
-            if (Dst != "")
+            if (!string.IsNullOrEmpty(Dst))
             {
                 model.dst = Convert.ToDateTime(Dst);
             }
-            if (Notarized != "")
+            if (!string.IsNullOrEmpty(Notarized))
             {
                 model.notarized_doas = Convert.ToDateTime(Notarized);
             }
-            if (Transfer != "")
+            if (!string.IsNullOrEmpty(Transfer))
             {
                 model.transfer_tax = Convert.ToDateTime(Transfer);
             }
-            if (Ewt != "")
+            if (!string.IsNullOrEmpty(Ewt))
             {
                 model.ewt = Convert.ToDateTime(Ewt);
             }
-            if (Cts != "")
+            if (!string.IsNullOrEmpty(Cts))
             {
                 model.cts = Convert.ToDateTime(Cts);
             }
-            if (Receipt != "")
+            if (!string.IsNullOrEmpty(Receipt))
             {
                 model.receipts = Convert.ToDateTime(Receipt);
             }
@@ -367,9 +367,9 @@ namespace AlneRio.Controllers
             module.unitno = UnitNo;
             module.project = Project;
             module.financing = Financing;
-            // A null fullpay becomes DateTime.MinValue. An empty or badly formatted string throws,
+            // An empty or omitted fullpay leaves the date unset. A badly formatted string throws,
             // so no row is added.
-            module.notice_of_fullpayment_date = Convert.ToDateTime(fullpay);
+            module.notice_of_fullpayment_date = string.IsNullOrEmpty(fullpay) ? (DateTime?)null : Convert.ToDateTime(fullpay);
             module.status = 1;
 
             db.exportExcels.Add(module);
@@ -447,37 +447,37 @@ namespace AlneRio.Controllers
             // reply.
             PreBIR model = db.Prebir.Find(id);
 
-            // In this update, an empty date string keeps the stored date. All text fields below
+            // In this update, an empty or omitted date keeps the stored date. All text fields below
             // are overwritten unconditionally, so omitting one clears it.
-            if (Fullpay != "")
+            if (!string.IsNullOrEmpty(Fullpay))
             {
                 model.unit_no = Convert.ToDateTime(Fullpay);
             }
-            if (DOAS != "")
+            if (!string.IsNullOrEmpty(DOAS))
             {
                 model.doas = Convert.ToDateTime(DOAS);
             }
-            if (Dst != "")
+            if (!string.IsNullOrEmpty(Dst))
             {
                 model.dst = Convert.ToDateTime(Dst);
             }
-            if (Notarized != "")
+            if (!string.IsNullOrEmpty(Notarized))
             {
                 model.notarized_doas = Convert.ToDateTime(Notarized);
             }
-            if (Transfer != "")
+            if (!string.IsNullOrEmpty(Transfer))
             {
                 model.transfer_tax = Convert.ToDateTime(Transfer);
             }
-            if (Ewt != "")
+            if (!string.IsNullOrEmpty(Ewt))
             {
                 model.ewt = Convert.ToDateTime(Ewt);
             }
-            if (Cts != "")
+            if (!string.IsNullOrEmpty(Cts))
             {
                 model.cts = Convert.ToDateTime(Cts);
             }
-            if (Receipt != "")
+            if (!string.IsNullOrEmpty(Receipt))
             {
                 model.receipts = Convert.ToDateTime(Receipt);
             }
@@ -537,31 +537,31 @@ namespace AlneRio.Controllers
             // Same as Update_PreBIR, except the full-payment date (unit_no) is never changed here.
             PreBIR model = db.Prebir.Find(id);
 
-            if (DOAS != "")
+            if (!string.IsNullOrEmpty(DOAS))
             {
                 model.doas = Convert.ToDateTime(DOAS);
             }
-            if (Dst != "")
+            if (!string.IsNullOrEmpty(Dst))
             {
                 model.dst = Convert.ToDateTime(Dst);
             }
-            if (Notarized != "")
+            if (!string.IsNullOrEmpty(Notarized))
             {
                 model.notarized_doas = Convert.ToDateTime(Notarized);
             }
-            if (Transfer != "")
+            if (!string.IsNullOrEmpty(Transfer))
             {
                 model.transfer_tax = Convert.ToDateTime(Transfer);
             }
-            if (Ewt != "")
+            if (!string.IsNullOrEmpty(Ewt))
             {
                 model.ewt = Convert.ToDateTime(Ewt);
             }
-            if (Cts != "")
+            if (!string.IsNullOrEmpty(Cts))
             {
                 model.cts = Convert.ToDateTime(Cts);
             }
-            if (Receipt != "")
+            if (!string.IsNullOrEmpty(Receipt))
             {
                 model.receipts = Convert.ToDateTime(Receipt);
             }

@@ -272,16 +272,16 @@ namespace AlneRio.Controllers
         {
 
             BIR p = new BIR();
-            if (Sub != "")
+            if (!string.IsNullOrEmpty(Sub))
             {
                 p.submission = Convert.ToDateTime(Sub);
             }
 
-            if (Rel != "")
+            if (!string.IsNullOrEmpty(Rel))
             {
                 p.released = Convert.ToDateTime(Rel);
             }
-            if (ecarexdate != "")
+            if (!string.IsNullOrEmpty(ecarexdate))
             {
                 p.ecar_expirry_date = Convert.ToDateTime(ecarexdate);
             }
@@ -308,6 +308,7 @@ namespace AlneRio.Controllers
         }
 
 
+        [HttpPost]
         public string Update_BIR( int id,string Sub, string Rel,string ecar, string ecarhide,
              string ecarhideONE, string ecarhideTWO, string ecarhideTREE, string ecarhideFOUR, string ecarexdate, string RemBIR)
         {
@@ -315,16 +316,16 @@ namespace AlneRio.Controllers
 
 
             BIR p = db.bir.Find(id);
-            if (Sub != "")
+            if (!string.IsNullOrEmpty(Sub))
             {
                 p.submission = Convert.ToDateTime(Sub);
             }
 
-            if (Rel != "")
+            if (!string.IsNullOrEmpty(Rel))
             {
                 p.released = Convert.ToDateTime(Rel);
             }
-            if (ecarexdate != "")
+            if (!string.IsNullOrEmpty(ecarexdate))
             {
                 p.ecar_expirry_date = Convert.ToDateTime(ecarexdate);
             }
@@ -344,6 +345,7 @@ namespace AlneRio.Controllers
         }
 
 
+        [HttpPost]
         public string UpdateBIR(int id)
         {
             try
@@ -367,15 +369,15 @@ namespace AlneRio.Controllers
             int spa, int ttax, int lma, int title, int tc, int bir, int secbylaws, string Rema)
         {
             Pre_ROD n = new Pre_ROD();
-            if (Tit != "")
+            if (!string.IsNullOrEmpty(Tit))
             {
                 n.title_request_ate = Convert.ToDateTime(Tit);
             }
-            if (Titavil != "")
+            if (!string.IsNullOrEmpty(Titavil))
             {
                 n.title_availability_date = Convert.ToDateTime(Titavil);
             }
-            if (Com != "")
+            if (!string.IsNullOrEmpty(Com))
             {
                 n.date_completed = Convert.ToDateTime(Com);
             }
@@ -417,6 +419,7 @@ namespace AlneRio.Controllers
             return "updatedexportprebir";
         }
 
+        [HttpPost]
         public string Update_PreROD(int id, string Tit, string Titavil, string Com, 
             int ecar, int doas, int dor, int sec, int tdcts,
             int spa, int ttax, int lma, int title, int tc, int bir, int secbylaws, string Rema)
@@ -425,19 +428,18 @@ namespace AlneRio.Controllers
             try
             {
                 Pre_ROD p = db.prerod.Find(id);
-                if (Tit != "")
+                if (!string.IsNullOrEmpty(Tit))
                 {
                     p.title_request_ate = Convert.ToDateTime(Tit);
                 }
-                if (Titavil != "")
+                if (!string.IsNullOrEmpty(Titavil))
                 {
                     p.title_availability_date = Convert.ToDateTime(Titavil);
                 }
-                if (Com != "")
+                if (!string.IsNullOrEmpty(Com))
                 {
                     p.date_completed = Convert.ToDateTime(Com);
                 }
-                p.dateadded = DateTime.Now;
                 p.ecar = ecar;
                 p.doas = doas;
                 p.dor = dor;
@@ -466,6 +468,7 @@ namespace AlneRio.Controllers
             }
         }
 
+        [HttpPost]
         public string UpdatePreROD(int id)
         {
             try
@@ -492,22 +495,22 @@ namespace AlneRio.Controllers
             string titlehideTREE, string titlehideFOUR, string Rem)
         {
             ROD p = new ROD();
-            if (Sub != "")
+            if (!string.IsNullOrEmpty(Sub))
             {
                 p.date_submitted = Convert.ToDateTime(Sub);
             }
 
-            if (Relesa != "")
+            if (!string.IsNullOrEmpty(Relesa))
             {
                 p.date_released = Convert.ToDateTime(Relesa);
             }
 
-            if (Morgatsub != "")
+            if (!string.IsNullOrEmpty(Morgatsub))
             {
                 p.mortgage_sub = Convert.ToDateTime(Morgatsub);
             }
 
-            if (Morgatrel != "")
+            if (!string.IsNullOrEmpty(Morgatrel))
             {
                 p.mortgage_rel = Convert.ToDateTime(Morgatrel);
             }
@@ -548,12 +551,12 @@ namespace AlneRio.Controllers
             string titlehideTREE, string titlehideFOUR, string Rem)
         {
             ROD p = new ROD();
-            if (Sub != "")
+            if (!string.IsNullOrEmpty(Sub))
             {
                 p.date_submitted = Convert.ToDateTime(Sub);
             }
 
-            if (Relesa != "")
+            if (!string.IsNullOrEmpty(Relesa))
             {
                 p.date_released = Convert.ToDateTime(Relesa);
             }
@@ -588,6 +591,7 @@ namespace AlneRio.Controllers
             return "saverodone";
         }
 
+        [HttpPost]
         public string Update_ROD(int id, string Sub,  
             string Morgatsub, string Morgatrel, string Eped, 
             string epedhide, string epedhideONE, string epedhideTWO, string epedhideTREE, string epedhideFOUR,
@@ -595,17 +599,17 @@ namespace AlneRio.Controllers
             string titlehideTREE, string titlehideFOUR, string Rem)
         {
             ROD p = db.rods.Find(id);
-            if (Sub != "") { 
+            if (!string.IsNullOrEmpty(Sub)) { 
             p.date_submitted = Convert.ToDateTime(Sub);
             }
-            if (Relesa != "")
+            if (!string.IsNullOrEmpty(Relesa))
             {
                 p.date_released = Convert.ToDateTime(Relesa);
             }
-            if (Morgatsub != "") {
+            if (!string.IsNullOrEmpty(Morgatsub)) {
                 p.mortgage_sub = Convert.ToDateTime(Morgatsub);
             }
-            if (Morgatrel != "") {
+            if (!string.IsNullOrEmpty(Morgatrel)) {
                 p.mortgage_rel = Convert.ToDateTime(Morgatrel);
             }
             
@@ -630,17 +634,18 @@ namespace AlneRio.Controllers
             return "UpdatedRod";
         }
 
+        [HttpPost]
         public string Update_ROD1(int id, string Sub,
              string Eped, string epedhide, string epedhideONE, string epedhideTWO, string epedhideTREE, string epedhideFOUR,
             string Relesa, string Title, string titlehide, string titlehideONE, string titlehideTWO,
             string titlehideTREE, string titlehideFOUR, string Rem)
         {
             ROD p = db.rods.Find(id);
-            if (Sub != "")
+            if (!string.IsNullOrEmpty(Sub))
             {
                 p.date_submitted = Convert.ToDateTime(Sub);
             }
-            if (Relesa != "")
+            if (!string.IsNullOrEmpty(Relesa))
             {
                 p.date_released = Convert.ToDateTime(Relesa);
             }
@@ -666,6 +671,7 @@ namespace AlneRio.Controllers
         }
 
 
+        [HttpPost]
         public string UpdateROD(int id)
         {
             try
@@ -693,7 +699,7 @@ namespace AlneRio.Controllers
             PRE_ASSESSOR p = new PRE_ASSESSOR();
             p.account = name;
             p.generatedcode = genecode;
-            p.date_completed = Convert.ToDateTime(comass);
+            p.date_completed = string.IsNullOrEmpty(comass) ? (DateTime?)null : Convert.ToDateTime(comass);
             p.ecar = ecar;
             p.tax_dec = taxdec;
             p.tax_clearance = taxclear;
@@ -752,7 +758,7 @@ namespace AlneRio.Controllers
             p.tax_dex_no_building_tree = taxbuildTREE;
             p.tax_dex_no_building_four = taxbuildFOUR;
           
-            p.date_released = Convert.ToDateTime(Rel);
+            p.date_released = string.IsNullOrEmpty(Rel) ? (DateTime?)null : Convert.ToDateTime(Rel);
             p.remarks = RemarkAss;
             p.datea_dded = DateTime.Now;
             p.added_by = User.Identity.Name;
@@ -763,6 +769,7 @@ namespace AlneRio.Controllers
             return "saveassessor";
         }
 
+        [HttpPost]
         public string UpdateAssessor(int id)
         {
             try

@@ -17,7 +17,7 @@ namespace AlneRio.Controllers
         public string GetNameFromMasterInput(int id, string name)
         {
             string m = "";
-            if (db.Account.Where(pr => pr.account.Contains(name) ).Count() > 0)
+            if (db.Account.Where(pr => pr.account == name).Count() > 0)
             {
                 m = "Oops this account was already exist from other table.";
             }

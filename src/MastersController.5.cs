@@ -90,7 +90,7 @@ namespace AlneRio.Controllers
             public String DeleteProject(int id, string project)
             {
                   String save = "";
-                  int check = db.Account.Where(pr => pr.project.Contains(project)).Count();
+                  int check = db.Account.Where(pr => pr.project == project).Count();
 
                   if (check > 0)
                   {
@@ -139,7 +139,7 @@ namespace AlneRio.Controllers
             public String DeleteBIRLocation(int id, string birlocation)
             {
                   String save = "";
-                  int check = db.Account.Where(pr => pr.location.Contains(birlocation)).Count();
+                  int check = db.Account.Where(pr => pr.location == birlocation).Count();
 
                   if (check > 0)
                   {
@@ -187,7 +187,7 @@ namespace AlneRio.Controllers
             public String DeleteRDLocation(int id, string rodlocation)
             {
                   String save = "";
-                  int check = db.Account.Where(pr => pr.rd_location.Contains(rodlocation)).Count();
+                  int check = db.Account.Where(pr => pr.rd_location == rodlocation).Count();
 
                   if (check > 0)
                   {
@@ -235,7 +235,7 @@ namespace AlneRio.Controllers
             public String DeleteAssessorLocation(int id, string assesslocation)
             {
                   String save = "";
-                  int check = db.Account.Where(pr => pr.ass_location.Contains(assesslocation)).Count();
+                  int check = db.Account.Where(pr => pr.ass_location == assesslocation).Count();
 
                   if (check > 0)
                   {
@@ -321,7 +321,7 @@ namespace AlneRio.Controllers
             public String DeleteFinancing(int id, string financing)
             {
                   String save = "";
-                  int check = db.Account.Where(pr => pr.financing.Contains(financing)).Count();
+                  int check = db.Account.Where(pr => pr.financing == financing).Count();
 
                   if (check > 0)
                   {
@@ -422,6 +422,7 @@ namespace AlneRio.Controllers
                   db.SaveChanges();
                   return "updated";
             }
+            [HttpPost]
             public String UpdateClient( int id, string first, string middle, string last, string Unitno)
             {
                   var up = db.client.Find(id);
@@ -435,6 +436,7 @@ namespace AlneRio.Controllers
                   db.SaveChanges();
                   return "updatedclient";
             }
+            [HttpPost]
             public string UpdateProjectCode(int id, string project)
             {
                   var up = db.project.Find(id);

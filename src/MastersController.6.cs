@@ -47,7 +47,7 @@ namespace AlneRio.Controllers
                     var content = file.ContentType;
                     var inputstream = file.InputStream;
                     var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmsstt") + ss;
+                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
                     file.SaveAs(Server.MapPath("/CancelledFile/") + fname);
 
                     AlneRio.Models.Cancel cancel = new AlneRio.Models.Cancel
@@ -115,7 +115,7 @@ namespace AlneRio.Controllers
                     var content = file.ContentType;
                     var inputstream = file.InputStream;
                     var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmsstt") + ss;
+                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
                     file.SaveAs(Server.MapPath("/CancelledFile/") + fname);
 
                     AlneRio.Models.PullOut cancel = new AlneRio.Models.PullOut
@@ -250,7 +250,7 @@ namespace AlneRio.Controllers
                 Client_Account.rd_location = rdloct;
                 Client_Account.ass_location = assloct;
                 Client_Account.financing = Financ;
-                Client_Account.notice_of_fullpayment_date = Convert.ToDateTime(fullpay);
+                Client_Account.notice_of_fullpayment_date = string.IsNullOrEmpty(fullpay) ? (DateTime?)null : Convert.ToDateTime(fullpay);
                 Client_Account.unit_no = unit;
                 Client_Account.status = 1;
                 Client_Account.added_by = User.Identity.Name;
@@ -360,7 +360,7 @@ namespace AlneRio.Controllers
                     var content = file.ContentType;
                     var inputstream = file.InputStream;
                     var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(txtaccount) + " " + DateTime.Now.ToString("ddMMyyyy_hhmmsstt") + ss;
+                    fname = ToFileNamePart(txtaccount) + " " + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
                     file.SaveAs(Server.MapPath("/Documents/") + fname);
 
                     AlneRio.Models.TurnOver TOContent = new AlneRio.Models.TurnOver
@@ -373,7 +373,7 @@ namespace AlneRio.Controllers
                         document_name = documentname,
                         title_no = titlenorod,
                         tax_dec_no = taxdecnoass,
-                        date_forwarded = Convert.ToDateTime(dateforwarded),
+                        date_forwarded = string.IsNullOrEmpty(dateforwarded) ? (DateTime?)null : Convert.ToDateTime(dateforwarded),
                         received_by = receivedby,
                         turn_over_by = turnoverby,
                         remarks = Remarks,
@@ -390,13 +390,13 @@ namespace AlneRio.Controllers
                 }
                 else
                 {
-                    ViewBag.Message = "ERROR: file must pdf";
+                    TempData["Message"] = "ERROR: file must pdf";
 
                 }
             }
             else
             {
-                ViewBag.Message = "ERROR: file must be uploaded";
+                TempData["Message"] = "ERROR: file must be uploaded";
             }
 
 

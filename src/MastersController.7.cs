@@ -149,16 +149,19 @@ namespace AlneRio.Controllers
         }
 
         /// <summary>
-        /// The shared Random instance is not thread safe, so concurrent requests can corrupt its
-        /// state; codes are predictable and unsuitable as secrets.
+        /// The shared Random instance is not thread safe, so concurrent requests take turns on it;
+        /// codes are predictable and unsuitable as secrets.
         /// </summary>
         public static string RandomString(int length)
         {
             const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
             // Each position draws one of 36 characters, so a length of 8 gives 36^8, about 2.8
             // trillion codes; a length of 0 yields an empty string and a negative length throws.
-            return new string(Enumerable.Repeat(chars, length)
-                .Select(s => s[random.Next(s.Length)]).ToArray());
+            lock (random)
+            {
+                return new string(Enumerable.Repeat(chars, length)
+                    .Select(s => s[random.Next(s.Length)]).ToArray());
+            }
         }
 
   

@@ -17,10 +17,10 @@ namespace AlneRio.Controllers
         {
 
             string Rslts = "";
-            UsersContext db = new UsersContext();
+            using (UsersContext db = new UsersContext())
             try
             {
-                var result = db.Users.Where(emp => emp.username == idno).FirstOrDefault().accesstype;
+                var result = db.Users.Where(emp => emp.username == idno).Select(emp => emp.accesstype).FirstOrDefault() ?? "";
                 return result.ToString();
             }
             catch (Exception e)
@@ -34,17 +34,20 @@ namespace AlneRio.Controllers
 
         public static List<Remarks> GetRemark(string block)
         {
-            var q = new UsersContext().remarks.Where(ss => ( ss.status == 1 && ss.block_prebir == block));
-            var fq = (from p in q group p by p.remarks into g select g.FirstOrDefault()).ToList();
-            return fq;
+            using (UsersContext context = new UsersContext())
+            {
+                var q = context.remarks.Where(ss => ( ss.status == 1 && ss.block_prebir == block));
+                var fq = (from p in q group p by p.remarks into g select g.FirstOrDefault()).ToList();
+                return fq;
+            }
         }
         public static string GetFname(string idno)
         {
             string Rslts = "";
-            UsersContext db = new UsersContext();
+            using (UsersContext db = new UsersContext())
             try
             {
-                var result = db.Users.Where(emp => emp.username == idno).FirstOrDefault().fname.ToString();
+                var result = db.Users.Where(emp => emp.username == idno).Select(emp => emp.fname).FirstOrDefault() ?? "";
                 return result;
             }
             catch (Exception e)
@@ -60,6 +63,7 @@ namespace AlneRio.Controllers
         {
             UsersContext db = new UsersContext();
             var qw = db.Users.Where(emp => emp.username == idno).Select(emp => emp.username).FirstOrDefault();
+            db.Dispose();
             if (qw != null)
             {
                 return qw.ToString();
@@ -72,8 +76,8 @@ namespace AlneRio.Controllers
 
         public static string Accesstype(string idno)
         {
-            UsersContext db = new UsersContext();
-            return db.Users.Where(emp => emp.username == idno).FirstOrDefault().accesstype.ToString();
+            using (UsersContext db = new UsersContext())
+            return db.Users.Where(emp => emp.username == idno).Select(emp => emp.accesstype).FirstOrDefault() ?? "";
         }
 
 

@@ -50,10 +50,13 @@ namespace AlneRio.Tests
             foreach (var file in new[] { new Site.Upload("text/plain"), null })
             {
                 string code = Site.Unique("G"), name = Site.Unique("N");
-                Site.Controller().UploadFile(file, "Deed", name, "P1", "U1", "", code, "");
+                var upload = Site.Controller();
+                upload.UploadFile(file, "Deed", name, "P1", "U1", "", code, "");
                 Site.Controller().PullOut(file, "", name, code);
                 Site.Controller().Cancelled(file, "", name, code);
-                Site.Controller().Save_TurnOver(file, name, code, "U1", "P1", "Title", "T1", "TD1", "2024-01-01", "Ana", "Ben", "");
+                var turnOver = Site.Controller();
+                turnOver.Save_TurnOver(file, name, code, "U1", "P1", "Title", "T1", "TD1", "2024-01-01", "Ana", "Ben", "");
+                Assert.All(new[] { upload, turnOver }, c => Assert.StartsWith("ERROR: file must", (string)c.TempData["Message"]));
                 var db = new UsersContext();
                 Assert.Equal(0, db.documents.Count(d => d.generatedcode == code) + db.pullouts.Count(p => p.generatedcode == code)
                     + db.cancels.Count(c => c.generatedcode == code) + db.turnovers.Count(t => t.generatedcode == code));

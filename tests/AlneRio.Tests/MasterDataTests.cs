@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Reflection;
 using System.Web.Mvc;
+using AlneRio.Controllers;
 using AlneRio.Models;
 using Newtonsoft.Json;
 using Xunit;
@@ -98,6 +100,15 @@ namespace AlneRio.Tests
         }
 
         [Fact]
+        public void ActionsThatChangeDataTakeOnlyPost()
+        {
+            foreach (var action in typeof(MastersController).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(m => m.ReturnType == typeof(string)))
+            {
+                Assert.True(action.IsDefined(typeof(HttpPostAttribute), false), action.Name);
+            }
+        }
+
+        [Fact]
         public void ProjectDocumentsAreListedAsJsonUntilDeleted()
         {
             string project = Site.Unique("P");
@@ -122,11 +133,12 @@ namespace AlneRio.Tests
             Assert.Equal("updatedclient", Site.Controller().UpdateClient(id, "Ana", "N", last, "U3"));
             Assert.Equal("U3", new UsersContext().client.Find(id).unit_no);
 
-            AccountUsing(name: last);
+            Assert.Equal("saveaccount", Site.Controller().Save_Account(last, Site.Unique("G"), "", "Co", "", "", "", "", "2024-01-05", "U1"));
             Assert.Equal("Oops this account was already exist from other table.", Site.Controller().GetNameFromMasterInput(id, last));
             string other = Site.Unique("L");
             Assert.Equal("saveclient_name", Site.Controller().Save_Client("Ben", "", other, "U4"));
             int otherId = db.client.Single(c => c.lastname == other).id;
+            AccountUsing(name: other);
             Assert.Equal("updatedclientstatus", Site.Controller().GetNameFromMasterInput(otherId, other));
             Assert.Equal(1, new UsersContext().client.Find(id).status);
             Assert.Equal(2, new UsersContext().client.Find(otherId).status);

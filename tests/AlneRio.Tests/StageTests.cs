@@ -37,6 +37,27 @@ namespace AlneRio.Tests
         }
 
         [Fact]
+        public void OmittedDatesAreLeftUnsetOnSaveAndKeptOnUpdate()
+        {
+            string code = Site.Unique("G");
+            Site.Controller().Save_DocumentStatus("Ana", code, "B1", null, "1000", "T1", "", "", "", "", "", "TD1", "", "", "", "", "", "2024-02-03", null, null, null, null, null, null, "r");
+            Site.Controller().Save_DocumentStatusone("Ana", code, "B2", "1000", "T2", "", "", "", "", "", "TD2", "", "", "", "", "", null, "2024-02-04", null, null, null, null, null, "r");
+            PreBIR saved = PreBir(code, "B1"), one = PreBir(code, "B2");
+            Assert.Equal(new DateTime?[] { null, Feb1.AddDays(2), null, null }, new[] { saved.unit_no, saved.doas, saved.dst, one.doas });
+            Site.Controller().Save_DocumentStatus("Ana", code, "B3", "2024-02-01", "1000", "T1", "", "", "", "", "", "TD1", "", "", "", "", "", "2024-02-03", "2024-02-04", null, null, null, null, null, "r");
+            Site.Controller().Update_PreBIR(PreBir(code, "B3").id, "B3", null, "2000", "T1", "", "", "", "", "", "TD1", "", "", "", "", "", null, null, "2024-02-05", null, null, null, null, "u");
+            Site.Controller().Update_PreBIRone(one.id, "B2", "2000", "T2", "", "", "", "", "", "TD2", "", "", "", "", "", null, null, null, null, "2024-02-06", null, null, "u");
+            PreBIR full = PreBir(code, "B3");
+            one = PreBir(code, "B2");
+            Assert.Equal(new DateTime?[] { Feb1, Feb1.AddDays(2), Feb1.AddDays(3), Feb1.AddDays(4), Feb1.AddDays(3), Feb1.AddDays(5) },
+                new[] { full.unit_no, full.doas, full.dst, full.notarized_doas, one.dst, one.ewt });
+
+            Site.Controller().Save_BIR(code, null, "2024-03-10", "BIR1", "RD1", "AS1", null, "E1", "", "", "", "", "", "Ana", "x");
+            var bir = new UsersContext().bir.Single(b => b.generatedcode == code);
+            Assert.Equal(new DateTime?[] { null, new DateTime(2024, 3, 10), null }, new[] { bir.submission, bir.released, bir.ecar_expirry_date });
+        }
+
+        [Fact]
         public void RemarksOfABlockAreListedOncePerRemark()
         {
             string block = Site.Unique("B");
@@ -91,9 +112,11 @@ namespace AlneRio.Tests
             var account = Site.Account();
             string code = account.generatedcode;
             Assert.Equal("saveprerod", Site.Controller().Save_Pre_ROD(code, "2024-04-01", "", "", account.account, 1, 1, 0, 0, 1, 0, 1, 0, 1, 0, 1, 0, "z"));
-            int preRod = new UsersContext().prerod.Single(p => p.generatedcode == code).id;
+            var added = new UsersContext().prerod.Single(p => p.generatedcode == code);
+            int preRod = added.id;
             Assert.Equal("updatedPreROD", Site.Controller().Update_PreROD(preRod, "", "2024-04-05", "", 1, 1, 1, 0, 1, 0, 1, 0, 1, 0, 1, 1, "z2"));
             var saved = new UsersContext().prerod.Find(preRod);
+            Assert.Equal(added.dateadded, saved.dateadded);
             Assert.Equal(new DateTime?[] { new DateTime(2024, 4, 1), new DateTime(2024, 4, 5), null }, new[] { saved.title_request_ate, saved.title_availability_date, saved.date_completed });
             Assert.Equal(new[] { 1, 1 }, new[] { saved.dor, saved.sec_cert_bylaws_sec_reg });
 
