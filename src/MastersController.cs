@@ -1,152 +1,169 @@
 using System;
-using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using AlneRio.Models;
-using System.Data.Entity;
-using System.Transactions;
-using System.Data.Entity.Migrations;
+using System.Web.UI.WebControls;
+using System.Web.UI;
 using System.Data.SqlClient;
-using System.Data;
+using Newtonsoft.Json.Linq;
+using AlneRio.Controllers;
+using Newtonsoft.Json;
+
 namespace AlneRio.Controllers
 {
     public partial class MastersController : Controller
     {
-        public static string GetAccessType_usingUsername(string idno)
+        // GET: Masters
+        private static Random random = new Random();
+        private UsersContext db = new UsersContext();
+
+        public ActionResult DocumentStatus()
         {
+            DateTime dateTime = DateTime.Now;
+            string dterearch = dateTime.ToString();
 
-            string Rslts = "";
-            using (UsersContext db = new UsersContext())
-            try
-            {
-                var result = db.Users.Where(emp => emp.username == idno).Select(emp => emp.accesstype).FirstOrDefault() ?? "";
-                return result.ToString();
-            }
-            catch (Exception e)
-            {
-                Rslts = e.Message;
 
-            }
-            return Rslts;
+            // Accounts with status below 8 are the ones still in process; status 8 marks completed
+            // records, which are listed by TurnOverViewHistory instead, so this page and that one
+            // never overlap.
+            IOrderedQueryable<ClientInfoStatus> ClientInfoStatusesIndex = from ab in db.Account
+                                                                     where ab.status < 8 
+                                                                     orderby ab.dateadded descending
+                                                                     select ab;
 
+
+
+            // The query is deferred, so it runs against the database only when the view enumerates
+            // ViewBag.CIS, while this context is still open.
+            ViewBag.CIS = ClientInfoStatusesIndex;
+            IQueryable<ExportExcel> export = from ab in db.exportExcels
+                                             where ab.status == 1
+                                             select ab;
+            ViewBag.EXPORT = export;
+            return View();
         }
-
-        public static List<Remarks> GetRemark(string block)
+        public ActionResult TurnOver()
         {
-            using (UsersContext context = new UsersContext())
-            {
-                var q = context.remarks.Where(ss => ( ss.status == 1 && ss.block_prebir == block));
-                var fq = (from p in q group p by p.remarks into g select g.FirstOrDefault()).ToList();
-                return fq;
-            }
-        }
-        public static string GetFname(string idno)
-        {
-            string Rslts = "";
-            using (UsersContext db = new UsersContext())
-            try
-            {
-                var result = db.Users.Where(emp => emp.username == idno).Select(emp => emp.fname).FirstOrDefault() ?? "";
-                return result;
-            }
-            catch (Exception e)
-            {
-                Rslts = e.Message;
+            DateTime dateTime = DateTime.Now;
+            string dterearch = dateTime.ToString();
 
-            }
-            return Rslts;
+            // Status 7 picks accounts that are ready for turnover, a subset of those shown on
+            // DocumentStatus.
+            IQueryable<ClientInfoStatus> forprocess = from ab in db.Account
+                                                                     where ab.status == 7
+                                                                     select ab;
+         
 
-        }
-
-        public static string GetUsernameUsingIDNO(string idno)
-        {
-            UsersContext db = new UsersContext();
-            var qw = db.Users.Where(emp => emp.username == idno).Select(emp => emp.username).FirstOrDefault();
-            db.Dispose();
-            if (qw != null)
-            {
-                return qw.ToString();
-            }
-            else
-            {
-                return "";
-            }
-        }
-
-        public static string Accesstype(string idno)
-        {
-            using (UsersContext db = new UsersContext())
-            return db.Users.Where(emp => emp.username == idno).Select(emp => emp.accesstype).FirstOrDefault() ?? "";
-        }
+            ViewBag.forprocess = forprocess;
 
 
-        public ActionResult Master(int id)
-        {
+            DateTime dateTimes = DateTime.Now;
+            string dterearchs = dateTimes.ToString();
+
+            IOrderedQueryable<TurnOver> TurnOver = from ab in db.turnovers
+                                           where ab.status == 1
+                                           orderby ab.date_added descending
+                                           select ab;
 
 
-            var client = db.Account.Where(ab => ab.id == id);
-            ViewBag.client = client;
 
-            var prebir = db.Prebir.Where(pb => pb.status != 3);
-            ViewBag.prebir = prebir;
-
-            var exportprebir = db.exportExcels.Where(pb => pb.status == 1);
-            ViewBag.exportprebir = exportprebir;
+            ViewBag.TurnOver = TurnOver;
 
 
-            var prebirremarks = db.remarks.Where(tt => tt.status == 1);
-            ViewBag.prebirremarks = prebirremarks;
 
-            var bir = db.bir.Where(br => br.status == 1);
-            ViewBag.bir = bir;
+            IQueryable<ROD> rod = from prod in db.rods where prod.status == 1 select prod;
 
-            var prerod = db.prerod.Where(prod => prod.status == 1);
-            ViewBag.prerod = prerod;
-
-            var rod = db.rods.Where(prod => prod.status == 1);
             ViewBag.rod = rod;
 
-            var preass = db.preassessors.Where(prod => prod.status == 1);
-            ViewBag.preass = preass;
+            IQueryable<Assessor> ass = from prod in db.assessors where prod.status == 1 select prod;
 
-            var ass = db.assessors.Where(prod => prod.status == 1);
             ViewBag.ass = ass;
 
-            var AgingReport = db.agingreports.Where(ag => ag.status == 1);
-            ViewBag.AgingReport = AgingReport;
+            IQueryable<ExportExcel> exportprebirs = from ab in db.exportExcels where  ab.status == 1 select ab;
+            ViewBag.exportprebir = exportprebirs;
 
-            var docs = db.documents.Select(ab => ab);
-            ViewBag.docs = docs;
-
-            Account_list();
-            Project_list();
-            Development_list();
-            Location_list();
-            RDLocation_list();
-            AssessorLocation_list();
-            Financing_list();
-            
-            return View();
-
-        }
-        public ActionResult UploadFile(int id)
-        {
-            var clients = db.Account.Where(ab => ab.id == id);
-            ViewBag.clients = clients;
-
-            var docs = db.documents.Select(ab => ab);
-            ViewBag.docs = docs;
-            UploadFile_list();
             return View();
         }
 
-       [Authorize]
-        public ActionResult Docs(string project)
+        public ActionResult TurnOverViewHistory()
         {
-            var docs = db.projectdocs.Where(a => a.project == project).Select(a=> new {a.documents});
+            DateTime dateTime = DateTime.Now;
+            string dterearch = dateTime.ToString();
 
-            return Json(docs, JsonRequestBehavior.AllowGet); 
+            IOrderedQueryable<ClientInfoStatus> tcomplete = from ab in db.Account
+                                                                     where ab.status == 8
+                                                                     orderby ab.dateadded descending
+                                                                     select ab;
+
+
+            ViewBag.CIS = tcomplete;
+
+            return View();
+         
         }
+
+        /// <summary>
+        /// Only the client is filtered by id; every other stage list is passed whole, so the view
+        /// has to match stage rows to this account itself.
+        /// </summary>
+        public ActionResult AccountHistory(int id)
+        {
+
+            IQueryable<ClientInfoStatus> client = from ab in db.Account
+                                                  where ab.id == id
+                                                  select ab;
+
+            ViewBag.client = client;
+
+            // Pre-BIR rows are selected with status 2, while the other stage tables here use
+            // status 1.
+            IQueryable<PreBIR> prebir = from pb in db.Prebir where pb.status == 2 select pb;
+
+            ViewBag.prebir = prebir;
+
+            IQueryable<BIR> bir = from br in db.bir where br.status == 1 select br;
+            ViewBag.bir = bir;
+
+            IQueryable<Pre_ROD> prerod = from prod in db.prerod where prod.status == 1 select prod;
+
+            ViewBag.prerod = prerod;
+
+            IQueryable<ROD> rod = from prod in db.rods where prod.status == 1 select prod;
+
+            ViewBag.rod = rod;
+
+            IQueryable<PRE_ASSESSOR> preass = from prod in db.preassessors where prod.status == 1 select prod;
+
+            ViewBag.preass = preass;
+
+            IQueryable<Assessor> ass = from prod in db.assessors where prod.status == 1 select prod;
+
+            ViewBag.ass = ass;
+
+            IQueryable<Document> docs = from ab in db.documents select ab;
+
+            ViewBag.docs = docs;
+            return View();
+        }
+
+        /// <summary>
+        /// The shared Random instance is not thread safe, so concurrent requests take turns on it;
+        /// codes are predictable and unsuitable as secrets.
+        /// </summary>
+        public static string RandomString(int length)
+        {
+            const string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
+            // Each position draws one of 36 characters, so a length of 8 gives 36^8, about 2.8
+            // trillion codes; a length of 0 yields an empty string and a negative length throws.
+            lock (random)
+            {
+                return new string(Enumerable.Repeat(chars, length)
+                    .Select(s => s[random.Next(s.Length)]).ToArray());
+            }
+        }
+
+  
     }
 }
