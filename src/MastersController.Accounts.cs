@@ -28,26 +28,8 @@ namespace AlneRio.Controllers
                 if (file.ContentType == "application/pdf" )
                 {
 
-                    string ss = "";
-                    if (file.ContentType == "application/pdf")
-                    {
-                        ss = ".pdf";
-
-
-                    }
-                    else
-                    {
-                        ss = "";
-
-                    }
-
-
-                    var file_size = file.ContentLength;
-                    var getfilename = file.FileName;
-                    var content = file.ContentType;
-                    var inputstream = file.InputStream;
-                    var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
+                    string file_ext = ".pdf";
+                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + file_ext;
                     file.SaveAs(Server.MapPath("/CancelledFile/") + fname);
 
                     AlneRio.Models.Cancel cancel = new AlneRio.Models.Cancel
@@ -96,26 +78,8 @@ namespace AlneRio.Controllers
                 if (file.ContentType == "application/pdf" )
                 {
 
-                    string ss = "";
-                    if (file.ContentType == "application/pdf")
-                    {
-                        ss = ".pdf";
-
-
-                    }
-                    else
-                    {
-                        ss = "";
-
-                    }
-
-
-                    var file_size = file.ContentLength;
-                    var getfilename = file.FileName;
-                    var content = file.ContentType;
-                    var inputstream = file.InputStream;
-                    var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
+                    string file_ext = ".pdf";
+                    fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + file_ext;
                     file.SaveAs(Server.MapPath("/CancelledFile/") + fname);
 
                     AlneRio.Models.PullOut cancel = new AlneRio.Models.PullOut
@@ -342,25 +306,8 @@ namespace AlneRio.Controllers
                 if (file.ContentType == "application/pdf")
                 {
 
-                    string ss = "";
-                    if (file.ContentType == "application/pdf")
-                    {
-                        ss = ".pdf";
-
-
-                    }
-                    else
-                    {
-                        ss = "";
-
-                    }
-
-
-                    var getfilename = file.FileName;
-                    var content = file.ContentType;
-                    var inputstream = file.InputStream;
-                    var Filenames = getfilename.Split('.');
-                    fname = ToFileNamePart(txtaccount) + " " + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + ss;
+                    string file_ext = ".pdf";
+                    fname = ToFileNamePart(txtaccount) + " " + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + file_ext;
                     file.SaveAs(Server.MapPath("/Documents/") + fname);
 
                     AlneRio.Models.TurnOver TOContent = new AlneRio.Models.TurnOver

@@ -25,21 +25,7 @@ namespace AlneRio.Controllers
                 if (file.ContentType == "application/pdf")
                 {
 
-                    string file_ext;
-                    if (file.ContentType == "application/pdf")
-                    {
-                        file_ext = ".pdf";
-                    }
-                    else
-                    {
-                        file_ext = "";
-                    }
-
-                    var filenamex = file.FileName;
-                    var contentType = file.ContentType;
-                    var extension = file.InputStream;
-
-                    var personal = filenamex.Split('.');
+                    string file_ext = ".pdf";
 
                     // The name is the sanitized account name, a space, then a 12-hour timestamp to the
                     // millisecond with AM/PM, e.g. "Cruz, Ana 05032024_023015123PM.pdf". Two uploads for
