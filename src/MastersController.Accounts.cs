@@ -184,10 +184,9 @@ namespace AlneRio.Controllers
             Financing_list();
             RDLocation_list();
             AssessorLocation_list();
-            var datenow = DateTime.Now.ToString();
 
             var CIS = db.Account.Where(ab => ab.status == 1)
-            .OrderByDescending(ab => ab.dateadded); ;
+            .OrderByDescending(ab => ab.dateadded);
             ViewBag.CIS = CIS;
             return View();
         }

@@ -21,7 +21,7 @@ namespace AlneRio.Controllers
             try
             {
                 var result = db.Users.Where(emp => emp.username == idno).Select(emp => emp.accesstype).FirstOrDefault() ?? "";
-                return result.ToString();
+                return result;
             }
             catch (Exception e)
             {
@@ -66,7 +66,7 @@ namespace AlneRio.Controllers
             db.Dispose();
             if (qw != null)
             {
-                return qw.ToString();
+                return qw;
             }
             else
             {

@@ -102,10 +102,8 @@ namespace AlneRio.Controllers
         {
             try
             {
-                int stat = status + 1;
-
                 ClientInfoStatus model = db.Account.Find(id);
-                model.status = stat;
+                model.status = status + 1;
                 db.Entry(model).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
 

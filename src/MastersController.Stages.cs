@@ -188,9 +188,8 @@ namespace AlneRio.Controllers
         {
             try
             {
-                int count = status + 1 ;
                 ClientInfoStatus p = db.Account.Find(id);
-                p.status = count;
+                p.status = status + 1;
                 p.dateupdate_rod = DateTime.Now;
                 p.updated_by_rod = User.Identity.Name;
                 db.Entry(p).State = EntityState.Modified;
@@ -208,9 +207,8 @@ namespace AlneRio.Controllers
         {
             try
             {
-                int count = status + 1;
                 ClientInfoStatus p = db.Account.Find(id);
-                p.status = count;
+                p.status = status + 1;
                 p.dateupdate_preassessor = DateTime.Now;
                 p.updated_by_preassessor = User.Identity.Name;
                 db.Entry(p).State = EntityState.Modified;
@@ -228,9 +226,8 @@ namespace AlneRio.Controllers
         {
             try
             {
-                int count = status + 1;
                 ClientInfoStatus p = db.Account.Find(id);
-                p.status = count;
+                p.status = status + 1;
                 p.dateupdate_assessor = DateTime.Now;
                 p.updated_by_assessor = User.Identity.Name;
                 db.Entry(p).State = EntityState.Modified;
@@ -248,9 +245,8 @@ namespace AlneRio.Controllers
         {
             try
             {
-                int count = status + 1;
                 ClientInfoStatus p = db.Account.Find(id);
-                p.status = count;
+                p.status = status + 1;
                 p.dateupdate_prerod = DateTime.Now;
                 p.updated_by_prerod = User.Identity.Name;
                 db.Entry(p).State = EntityState.Modified;
@@ -791,8 +787,6 @@ namespace AlneRio.Controllers
         [HttpPost]
         public string Save_ClientDocs(int name)
         {
-            var docs = db.clientdocs.Where(a => a.customer_id == name).Count();
-            
 
             ClientDocs p = new ClientDocs();
             p.customer_id = name;

@@ -21,8 +21,6 @@ namespace AlneRio.Controllers
 
         public ActionResult DocumentStatus()
         {
-            DateTime dateTime = DateTime.Now;
-            string dterearch = dateTime.ToString();
 
 
             // Accounts with status below 8 are the ones still in process; status 8 marks completed
@@ -46,8 +44,6 @@ namespace AlneRio.Controllers
         }
         public ActionResult TurnOver()
         {
-            DateTime dateTime = DateTime.Now;
-            string dterearch = dateTime.ToString();
 
             // Status 7 picks accounts that are ready for turnover, a subset of those shown on
             // DocumentStatus.
@@ -58,9 +54,6 @@ namespace AlneRio.Controllers
 
             ViewBag.forprocess = forprocess;
 
-
-            DateTime dateTimes = DateTime.Now;
-            string dterearchs = dateTimes.ToString();
 
             IOrderedQueryable<TurnOver> TurnOver = from ab in db.turnovers
                                            where ab.status == 1
@@ -89,8 +82,6 @@ namespace AlneRio.Controllers
 
         public ActionResult TurnOverViewHistory()
         {
-            DateTime dateTime = DateTime.Now;
-            string dterearch = dateTime.ToString();
 
             IOrderedQueryable<ClientInfoStatus> tcomplete = from ab in db.Account
                                                                      where ab.status == 8
