@@ -782,10 +782,10 @@ namespace AlneRio.Controllers
             // Notice. The "MMMM" month name follows the server's current culture.
             model.month_notice_of_fullpayment_date = string.Format("{0:MMMM}", MonNotice);
             model.year_notice_of_fullpayment_date = string.Format("{0:yyyy}", YerNotice);
-            model.notice_of_fullpayment_date = Convert.ToDateTime(Notice);
+            model.notice_of_fullpayment_date = Notice;
             model.monthsubpro = string.Format("{0:MMMM}", Fullpay);
             model.yearsubpro = string.Format("{0:yyyy}", Fullpay);
-            model.fullpayment_date_prebir = Convert.ToDateTime(Fullpay);
+            model.fullpayment_date_prebir = Fullpay;
             model.status = 1;
 
             db.agingreports.Add(model);
@@ -816,40 +816,40 @@ namespace AlneRio.Controllers
             model.month_notice_of_fullpayment_date = string.Format("{0:MMMM}", MonNotice);
             model.year_notice_of_fullpayment_date = string.Format("{0:yyyy}", YerNotice);
 
-            model.notice_of_fullpayment_date = Convert.ToDateTime(Notice);
+            model.notice_of_fullpayment_date = Notice;
 
             // Every milestone is counted from the notice date, not from the one before it. The
             // gaps between them are 60, 30, 45, 60, 15 and 60 days. For a notice on 1 Jan 2024,
             // the milestones fall on 1 Mar, 31 Mar, 15 May, 14 Jul, 29 Jul and 27 Sep 2024.
-            DateTime capital = Convert.ToDateTime(Notice).AddDays(60);
+            DateTime capital = Notice.AddDays(60);
             model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
             model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
-            model.submissiondateprojected30 = Convert.ToDateTime(capital);
+            model.submissiondateprojected30 = capital;
 
-            DateTime cap = Convert.ToDateTime(Notice).AddDays(90);
+            DateTime cap = Notice.AddDays(90);
             model.monthbirreaprojected90 = string.Format("{0:MMMM}", cap);
             model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", cap);
-            model.birrealeasedprojected90 = Convert.ToDateTime(cap);
+            model.birrealeasedprojected90 = cap;
 
-            DateTime pre = Convert.ToDateTime(Notice).AddDays(135);
+            DateTime pre = Notice.AddDays(135);
             model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", pre);
             model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", pre);
-            model.prerodsubprojected45 = Convert.ToDateTime(pre);
+            model.prerodsubprojected45 = pre;
 
-            DateTime rods = Convert.ToDateTime(Notice).AddDays(195);
+            DateTime rods = Notice.AddDays(195);
             model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rods);
             model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rods);
-            model.rodsubprojected60 = Convert.ToDateTime(rods);
+            model.rodsubprojected60 = rods;
 
-            DateTime assprerod = Convert.ToDateTime(Notice).AddDays(210);
+            DateTime assprerod = Notice.AddDays(210);
             model.mo_preasssubprojected15 = string.Format("{0:MMMM}", assprerod);
             model.yr_preasssubprojected15 = string.Format("{0:yyyy}", assprerod);
-            model.preasssubprojected15 = Convert.ToDateTime(assprerod);
+            model.preasssubprojected15 = assprerod;
 
-            DateTime assprerel = Convert.ToDateTime(Notice).AddDays(270);
+            DateTime assprerel = Notice.AddDays(270);
             model.mo_assrelprojected60 = string.Format("{0:MMMM}", assprerel);
             model.yr_assrelprojected60 = string.Format("{0:yyyy}", assprerel);
-            model.assrelprojected60 = Convert.ToDateTime(assprerel);
+            model.assrelprojected60 = assprerel;
 
             model.status = 1;
 
@@ -868,7 +868,7 @@ namespace AlneRio.Controllers
             AgingReport model = db.agingreports.Find(id);
             // Only the actual full-payment date and its month and year strings change. The
             // projections stay tied to the notice date.
-            model.fullpayment_date_prebir = Convert.ToDateTime(fullpayment);
+            model.fullpayment_date_prebir = fullpayment;
             model.monthsubpro = string.Format("{0:MMMM}", fullpayment);
             model.yearsubpro = string.Format("{0:yyyy}", fullpayment);
             db.Entry(model).State = System.Data.Entity.EntityState.Modified;
@@ -892,40 +892,40 @@ namespace AlneRio.Controllers
             // and projection fields change; the full-payment and actual dates stay as they are.
             model.month_notice_of_fullpayment_date = string.Format("{0:MMMM}", Notice);
             model.year_notice_of_fullpayment_date = string.Format("{0:yyyy}", Notice);
-            model.notice_of_fullpayment_date = Convert.ToDateTime(Notice);
+            model.notice_of_fullpayment_date = Notice;
 
             // These offsets (60, 90, 135, 195, 210, 270) must stay the same as the ones in
             // Save_PreBIRAgingReportIHFBIR. Otherwise a row re-dated here would project
             // differently from a newly created one.
-            DateTime capital = Convert.ToDateTime(Notice).AddDays(60);
+            DateTime capital = Notice.AddDays(60);
             model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
             model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
-            model.submissiondateprojected30 = Convert.ToDateTime(capital);
+            model.submissiondateprojected30 = capital;
 
-            DateTime cap = Convert.ToDateTime(Notice).AddDays(90);
+            DateTime cap = Notice.AddDays(90);
             model.monthbirreaprojected90 = string.Format("{0:MMMM}", cap);
             model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", cap);
-            model.birrealeasedprojected90 = Convert.ToDateTime(cap);
+            model.birrealeasedprojected90 = cap;
 
-            DateTime pre = Convert.ToDateTime(Notice).AddDays(135);
+            DateTime pre = Notice.AddDays(135);
             model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", pre);
             model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", pre);
-            model.prerodsubprojected45 = Convert.ToDateTime(pre);
+            model.prerodsubprojected45 = pre;
 
-            DateTime rods = Convert.ToDateTime(Notice).AddDays(195);
+            DateTime rods = Notice.AddDays(195);
             model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rods);
             model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rods);
-            model.rodsubprojected60 = Convert.ToDateTime(rods);
+            model.rodsubprojected60 = rods;
 
-            DateTime assprerod = Convert.ToDateTime(Notice).AddDays(210);
+            DateTime assprerod = Notice.AddDays(210);
             model.mo_preasssubprojected15 = string.Format("{0:MMMM}", assprerod);
             model.yr_preasssubprojected15 = string.Format("{0:yyyy}", assprerod);
-            model.preasssubprojected15 = Convert.ToDateTime(assprerod);
+            model.preasssubprojected15 = assprerod;
 
-            DateTime assprerel = Convert.ToDateTime(Notice).AddDays(270);
+            DateTime assprerel = Notice.AddDays(270);
             model.mo_assrelprojected60 = string.Format("{0:MMMM}", assprerel);
             model.yr_assrelprojected60 = string.Format("{0:yyyy}", assprerel);
-            model.assrelprojected60 = Convert.ToDateTime(assprerel);
+            model.assrelprojected60 = assprerel;
 
             db.Entry(model).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
@@ -945,7 +945,7 @@ namespace AlneRio.Controllers
         {
 
             AgingReport model = db.agingreports.Find(id);
-            model.submission_date_bir = Convert.ToDateTime(Sub);
+            model.submission_date_bir = Sub;
             model.monthsubactbir = string.Format("{0:MMMM}", Sub);
             model.yearsubactbir = string.Format("{0:yyyy}", Sub);
 
@@ -966,7 +966,7 @@ namespace AlneRio.Controllers
             AgingReport model = db.agingreports.Find(id);
             // Records the actual release date next to the projected one, so the projection fields
             // are left as they were.
-            model.released_date_bir = Convert.ToDateTime(Rel);
+            model.released_date_bir = Rel;
             model.monthreabir = string.Format("{0:MMMM}", Rel);
             model.yearreabir = string.Format("{0:yyyy}", Rel);
 

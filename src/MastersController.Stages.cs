@@ -18,12 +18,12 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubactbir = string.Format("{0:" + "MMMM" + "}", Sub);
-            p.yearsubactbir = string.Format("{0:" + "yyyy" + "}", Sub);
-            p.submission_date_bir = Convert.ToDateTime(Sub);
-            p.monthreabir = string.Format("{0:" + "MMMMM" + "}", Rel);
-            p.yearreabir = string.Format("{0:" + "yyyy" + "}", Rel);
-            p.released_date_bir = Convert.ToDateTime(Rel);
+            p.monthsubactbir = string.Format("{0:MMMM}", Sub);
+            p.yearsubactbir = string.Format("{0:yyyy}", Sub);
+            p.submission_date_bir = Sub;
+            p.monthreabir = string.Format("{0:MMMM}", Rel);
+            p.yearreabir = string.Format("{0:yyyy}", Rel);
+            p.released_date_bir = Rel;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -36,12 +36,12 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubactbir = string.Format("{0:" + "MMMM" + "}", Sub);
-            p.yearsubactbir = string.Format("{0:" + "yyyy" + "}", Sub);
-            p.submission_date_bir = Convert.ToDateTime(Sub);
-            p.monthreabir = string.Format("{0:" + "MMMM" + "}", Rel);
-            p.yearreabir = string.Format("{0:" + "yyyy" + "}", Rel);
-            p.released_date_bir = Convert.ToDateTime(Rel);
+            p.monthsubactbir = string.Format("{0:MMMM}", Sub);
+            p.yearsubactbir = string.Format("{0:yyyy}", Sub);
+            p.submission_date_bir = Sub;
+            p.monthreabir = string.Format("{0:MMMM}", Rel);
+            p.yearreabir = string.Format("{0:yyyy}", Rel);
+            p.released_date_bir = Rel;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -54,9 +54,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubrod = string.Format("{0:" + "MMMM" + "}", Sub);
-            p.yearsubrod = string.Format("{0:" + "yyyy" + "}", Sub);
-            p.date_submitted_rod = Convert.ToDateTime(Sub);
+            p.monthsubrod = string.Format("{0:MMMM}", Sub);
+            p.yearsubrod = string.Format("{0:yyyy}", Sub);
+            p.date_submitted_rod = Sub;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -68,9 +68,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthrearod = string.Format("{0:" + "MMMM" + "}", Relesa);
-            p.yearrearod = string.Format("{0:" + "yyyy" + "}", Relesa);
-            p.date_released_rod = Convert.ToDateTime(Relesa);
+            p.monthrearod = string.Format("{0:MMMM}", Relesa);
+            p.yearrearod = string.Format("{0:yyyy}", Relesa);
+            p.date_released_rod = Relesa;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -82,13 +82,13 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubrod = string.Format("{0:" + "MMMM" + "}", Sub);
-            p.yearsubrod = string.Format("{0:" + "yyyy" + "}", Sub);
-            p.date_submitted_rod = Convert.ToDateTime(Sub);
+            p.monthsubrod = string.Format("{0:MMMM}", Sub);
+            p.yearsubrod = string.Format("{0:yyyy}", Sub);
+            p.date_submitted_rod = Sub;
 
-            p.monthrearod = string.Format("{0:" + "MMMM" + "}", Relesa);
-            p.yearrearod = string.Format("{0:" + "yyyy" + "}", Relesa);
-            p.date_released_rod = Convert.ToDateTime(Relesa);
+            p.monthrearod = string.Format("{0:MMMM}", Relesa);
+            p.yearrearod = string.Format("{0:yyyy}", Relesa);
+            p.date_released_rod = Relesa;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -100,9 +100,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubrod = string.Format("{0:" + "MMMM" + "}", Sub);
-            p.yearsubrod = string.Format("{0:" + "yyyy" + "}", Sub);
-            p.date_submitted_rod = Convert.ToDateTime(Sub);
+            p.monthsubrod = string.Format("{0:MMMM}", Sub);
+            p.yearsubrod = string.Format("{0:yyyy}", Sub);
+            p.date_submitted_rod = Sub;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -114,9 +114,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthrearod = string.Format("{0:" + "MMMM" + "}", Relesa);
-            p.yearrearod = string.Format("{0:" + "yyyy" + "}", Relesa);
-            p.date_released_rod = Convert.ToDateTime(Relesa);
+            p.monthrearod = string.Format("{0:MMMM}", Relesa);
+            p.yearrearod = string.Format("{0:yyyy}", Relesa);
+            p.date_released_rod = Relesa;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -128,9 +128,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthsubpreass = string.Format("{0:" + "MMMM" + "}", comass);
-            p.yearsubprea = string.Format("{0:" + "yyyy" + "}", comass);
-            p.date_submitted_preassessors = Convert.ToDateTime(comass);
+            p.monthsubpreass = string.Format("{0:MMMM}", comass);
+            p.yearsubprea = string.Format("{0:yyyy}", comass);
+            p.date_submitted_preassessors = comass;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
@@ -142,9 +142,9 @@ namespace AlneRio.Controllers
         {
 
             AgingReport p = db.agingreports.Find(id);
-            p.monthreaass = string.Format("{0:" + "MMMM" + "}", RelAss);
-            p.yearreaass = string.Format("{0:" + "yyyy" + "}", RelAss);
-            p.date_released_assessors = Convert.ToDateTime(RelAss);
+            p.monthreaass = string.Format("{0:MMMM}", RelAss);
+            p.yearreaass = string.Format("{0:yyyy}", RelAss);
+            p.date_released_assessors = RelAss;
 
             db.Entry(p).State = EntityState.Modified;
             db.SaveChanges();
