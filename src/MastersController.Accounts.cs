@@ -82,7 +82,7 @@ namespace AlneRio.Controllers
                     fname = ToFileNamePart(name) + DateTime.Now.ToString("ddMMyyyy_hhmmssffftt") + file_ext;
                     file.SaveAs(Server.MapPath("/CancelledFile/") + fname);
 
-                    AlneRio.Models.PullOut cancel = new AlneRio.Models.PullOut
+                    AlneRio.Models.PullOut pullOut = new AlneRio.Models.PullOut
                     {
                         accountname = name,
                         generatedcode = Gencode,
@@ -92,7 +92,7 @@ namespace AlneRio.Controllers
                         added_by = User.Identity.Name,
                         status = 1
                     };
-                    db.pullouts.Add(cancel);
+                    db.pullouts.Add(pullOut);
 
                     db.Database.ExecuteSqlCommand("Update Client_Status set status ='21' where generatedcode = @p0", @Gencode ?? "");
                     db.Database.ExecuteSqlCommand("Update tbl_PRE_BIR set status ='3' where generatedcode = @p0", @Gencode ?? "");
@@ -134,11 +134,11 @@ namespace AlneRio.Controllers
         [System.Web.Mvc.HttpPost]
         public string UpdateStatusAprrove(int id)
         {
-            AlneRio.Models.ClientInfoStatus employee1 = db.Account.Find(id);
-            employee1.status = 2;
+            AlneRio.Models.ClientInfoStatus account = db.Account.Find(id);
+            account.status = 2;
 
 
-            db.Entry(employee1).State = System.Data.Entity.EntityState.Modified;
+            db.Entry(account).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();
             return "updatestatusapprove";
         }
@@ -252,16 +252,16 @@ namespace AlneRio.Controllers
 
 
 
-            var Archive = db.pullouts
+            var pullouts = db.pullouts
                 .Select(ab => ab);
 
-            ViewBag.PullOut = Archive;
+            ViewBag.PullOut = pullouts;
 
 
-            var Archive2 = db.cancels
+            var cancels = db.cancels
                 .Select(ab => ab);
 
-            ViewBag.Cancells = Archive2;
+            ViewBag.Cancells = cancels;
 
 
 
@@ -279,10 +279,10 @@ namespace AlneRio.Controllers
 
 
 
-            var Archive = db.cancels
+            var cancels = db.cancels
                 .Select(ab => ab);
 
-            ViewBag.Cancells = Archive;
+            ViewBag.Cancells = cancels;
 
             return View();
         }

@@ -23,11 +23,11 @@ namespace AlneRio.Controllers
             }
             else
             {
-                Client Status = db.client.Find(id);             
-                Status.deletedate = DateTime.Now;
-                Status.deletedby = User.Identity.Name;
-                Status.status = 2;
-                db.Entry(Status).State = EntityState.Modified;
+                Client client = db.client.Find(id);             
+                client.deletedate = DateTime.Now;
+                client.deletedby = User.Identity.Name;
+                client.status = 2;
+                db.Entry(client).State = EntityState.Modified;
                 db.SaveChanges();
                 return "updatedclientstatus";
             }
@@ -53,51 +53,51 @@ namespace AlneRio.Controllers
         #region Methods in Controlling
         private void Account_list()
         {
-            var lastnam = db.client.Where(x => x.status == 1).Select(x => new { Value = x.lastname + ", " + x.firstname + " " + x.middlename +"*"+ x.id + "*"+x.unit_no, Text = x.lastname + ", " + x.firstname + " " + x.middlename }).ToList();
-            ViewBag.account = lastnam;
+            var accounts = db.client.Where(x => x.status == 1).Select(x => new { Value = x.lastname + ", " + x.firstname + " " + x.middlename +"*"+ x.id + "*"+x.unit_no, Text = x.lastname + ", " + x.firstname + " " + x.middlename }).ToList();
+            ViewBag.account = accounts;
         }
 
         private void Development_list()
         {
-            var lastnam = db.Docss.Where(x => x.status == 1).Select(x => new { Value = x.developer, Text = x.developer }).ToList();
-            ViewBag.development = lastnam;
+            var developers = db.developers.Where(x => x.status == 1).Select(x => new { Value = x.developer, Text = x.developer }).ToList();
+            ViewBag.development = developers;
         }
 
         private void Project_list()
         {
-            var lastnam = db.project.Where(x => x.status == 1).Select(x => new { Value = x.project, Text =  x.project }).ToList();
-            ViewBag.proj = lastnam;
+            var projects = db.project.Where(x => x.status == 1).Select(x => new { Value = x.project, Text =  x.project }).ToList();
+            ViewBag.proj = projects;
         }
 
         private void Location_list()
         {
-            var lastnam = db.location.Where(x => x.status == 1).Select(x => new { Value = x.location, Text = x.location}).ToList();
-            ViewBag.location = lastnam;
+            var locations = db.location.Where(x => x.status == 1).Select(x => new { Value = x.location, Text = x.location}).ToList();
+            ViewBag.location = locations;
         }
 
         private void RDLocation_list()
         {
-            var lastnam = db.rdlocation.Where(x => x.status == 1).Select(x => new { Value = x.rd_location, Text = x.rd_location }).ToList();
-            ViewBag.rdlocation = lastnam;
+            var rdLocations = db.rdlocation.Where(x => x.status == 1).Select(x => new { Value = x.rd_location, Text = x.rd_location }).ToList();
+            ViewBag.rdlocation = rdLocations;
         }
 
         private void AssessorLocation_list()
         {
-            var lastnam = db.asseslocation.Where(x => x.status == 1).Select(x => new { Value = x.assessor_location, Text = x.assessor_location }).ToList();
-            ViewBag.assesslocation = lastnam;
+            var assessorLocations = db.asseslocation.Where(x => x.status == 1).Select(x => new { Value = x.assessor_location, Text = x.assessor_location }).ToList();
+            ViewBag.assesslocation = assessorLocations;
         }
 
         private void Financing_list()
         {
-            var lastnam = db.financings.Where(x => x.status == 1).Select(x => new { Value = x.financing, Text = x.financing }).ToList();
-            ViewBag.financ = lastnam;
+            var financings = db.financings.Where(x => x.status == 1).Select(x => new { Value = x.financing, Text = x.financing }).ToList();
+            ViewBag.financ = financings;
         }
 
         private void UploadFile_list()
         {
-            var lastnam = db.projectdocs.Where(x => x.status == 1).Select(x => new { Value = x.project, Text = x.project }).ToList();
-            var la = lastnam.Distinct();
-            ViewBag.project = la;
+            var projects = db.projectdocs.Where(x => x.status == 1).Select(x => new { Value = x.project, Text = x.project }).ToList();
+            var distinctProjects = projects.Distinct();
+            ViewBag.project = distinctProjects;
         }
 
         #endregion

@@ -16,7 +16,7 @@ namespace AlneRio.Controllers
         public static string GetAccessType_usingUsername(string idno)
         {
 
-            string Rslts = "";
+            string error = "";
             using (UsersContext db = new UsersContext())
             try
             {
@@ -25,10 +25,10 @@ namespace AlneRio.Controllers
             }
             catch (Exception e)
             {
-                Rslts = e.Message;
+                error = e.Message;
 
             }
-            return Rslts;
+            return error;
 
         }
 
@@ -43,7 +43,7 @@ namespace AlneRio.Controllers
         }
         public static string GetFname(string idno)
         {
-            string Rslts = "";
+            string error = "";
             using (UsersContext db = new UsersContext())
             try
             {
@@ -52,21 +52,21 @@ namespace AlneRio.Controllers
             }
             catch (Exception e)
             {
-                Rslts = e.Message;
+                error = e.Message;
 
             }
-            return Rslts;
+            return error;
 
         }
 
         public static string GetUsernameUsingIDNO(string idno)
         {
             UsersContext db = new UsersContext();
-            var qw = db.Users.Where(emp => emp.username == idno).Select(emp => emp.username).FirstOrDefault();
+            var username = db.Users.Where(emp => emp.username == idno).Select(emp => emp.username).FirstOrDefault();
             db.Dispose();
-            if (qw != null)
+            if (username != null)
             {
-                return qw;
+                return username;
             }
             else
             {

@@ -10,7 +10,7 @@ namespace AlneRio.Controllers
       {
             public ActionResult MasterInput()
             {
-                  ViewBag.CISS = db.Docss.Where(ab => ab.status == 1);
+                  ViewBag.CISS = db.developers.Where(ab => ab.status == 1);
                   ViewBag.Account = db.client.Where(a => a.status == 1);
                   ViewBag.PRO = db.project.Where(ab => ab.status == 1);
                   ViewBag.LOC = db.location.Where(ab => ab.status == 1);
@@ -24,7 +24,7 @@ namespace AlneRio.Controllers
             public String Save_Docs(string Dev)
             {
                   string save = "";
-                  int check = db.Docss.Where(a => a.developer == Dev).Count();
+                  int check = db.developers.Where(a => a.developer == Dev).Count();
                   if (check > 0)
                   {
                         save = "This project was already exist.";
@@ -37,7 +37,7 @@ namespace AlneRio.Controllers
                         dep.create_by = User.Identity.Name;
                         dep.date_created = DateTime.Now;
 
-                        db.Docss.Add(dep);
+                        db.developers.Add(dep);
 
                         save = "savedeveloper";
                         db.SaveChanges();
@@ -49,7 +49,7 @@ namespace AlneRio.Controllers
             public String DeleteDeveloper(int id)
             {
 
-                  var dev = db.Docss.Find(id);
+                  var dev = db.developers.Find(id);
                   dev.deletedate = DateTime.Now;
                   dev.deletedby = User.Identity.Name;
                   dev.status = 2;
@@ -414,7 +414,7 @@ namespace AlneRio.Controllers
             [HttpPost]
             public String UpdateDocs(int id, string developer)
             {
-                  var up = db.Docss.Find(id);
+                  var up = db.developers.Find(id);
                   up.developer = developer;
                   up.date_updated = DateTime.Now;
                   up.updated_by = User.Identity.Name;

@@ -821,35 +821,35 @@ namespace AlneRio.Controllers
             // Every milestone is counted from the notice date, not from the one before it. The
             // gaps between them are 60, 30, 45, 60, 15 and 60 days. For a notice on 1 Jan 2024,
             // the milestones fall on 1 Mar, 31 Mar, 15 May, 14 Jul, 29 Jul and 27 Sep 2024.
-            DateTime capital = Notice.AddDays(60);
-            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
-            model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
-            model.submissiondateprojected30 = capital;
+            DateTime birSubmission = Notice.AddDays(60);
+            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", birSubmission);
+            model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", birSubmission);
+            model.submissiondateprojected30 = birSubmission;
 
-            DateTime cap = Notice.AddDays(90);
-            model.monthbirreaprojected90 = string.Format("{0:MMMM}", cap);
-            model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", cap);
-            model.birrealeasedprojected90 = cap;
+            DateTime birRelease = Notice.AddDays(90);
+            model.monthbirreaprojected90 = string.Format("{0:MMMM}", birRelease);
+            model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", birRelease);
+            model.birrealeasedprojected90 = birRelease;
 
-            DateTime pre = Notice.AddDays(135);
-            model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", pre);
-            model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", pre);
-            model.prerodsubprojected45 = pre;
+            DateTime preRodSubmission = Notice.AddDays(135);
+            model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", preRodSubmission);
+            model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", preRodSubmission);
+            model.prerodsubprojected45 = preRodSubmission;
 
-            DateTime rods = Notice.AddDays(195);
-            model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rods);
-            model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rods);
-            model.rodsubprojected60 = rods;
+            DateTime rodSubmission = Notice.AddDays(195);
+            model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rodSubmission);
+            model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rodSubmission);
+            model.rodsubprojected60 = rodSubmission;
 
-            DateTime assprerod = Notice.AddDays(210);
-            model.mo_preasssubprojected15 = string.Format("{0:MMMM}", assprerod);
-            model.yr_preasssubprojected15 = string.Format("{0:yyyy}", assprerod);
-            model.preasssubprojected15 = assprerod;
+            DateTime preAssessorSubmission = Notice.AddDays(210);
+            model.mo_preasssubprojected15 = string.Format("{0:MMMM}", preAssessorSubmission);
+            model.yr_preasssubprojected15 = string.Format("{0:yyyy}", preAssessorSubmission);
+            model.preasssubprojected15 = preAssessorSubmission;
 
-            DateTime assprerel = Notice.AddDays(270);
-            model.mo_assrelprojected60 = string.Format("{0:MMMM}", assprerel);
-            model.yr_assrelprojected60 = string.Format("{0:yyyy}", assprerel);
-            model.assrelprojected60 = assprerel;
+            DateTime assessorRelease = Notice.AddDays(270);
+            model.mo_assrelprojected60 = string.Format("{0:MMMM}", assessorRelease);
+            model.yr_assrelprojected60 = string.Format("{0:yyyy}", assessorRelease);
+            model.assrelprojected60 = assessorRelease;
 
             model.status = 1;
 
@@ -897,35 +897,35 @@ namespace AlneRio.Controllers
             // These offsets (60, 90, 135, 195, 210, 270) must stay the same as the ones in
             // Save_PreBIRAgingReportIHFBIR. Otherwise a row re-dated here would project
             // differently from a newly created one.
-            DateTime capital = Notice.AddDays(60);
-            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", capital);
-            model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", capital);
-            model.submissiondateprojected30 = capital;
+            DateTime birSubmission = Notice.AddDays(60);
+            model.yearsubmissiondateprojected30 = string.Format("{0:yyyy}", birSubmission);
+            model.monthsubmissiondateprojected30 = string.Format("{0:MMMM}", birSubmission);
+            model.submissiondateprojected30 = birSubmission;
 
-            DateTime cap = Notice.AddDays(90);
-            model.monthbirreaprojected90 = string.Format("{0:MMMM}", cap);
-            model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", cap);
-            model.birrealeasedprojected90 = cap;
+            DateTime birRelease = Notice.AddDays(90);
+            model.monthbirreaprojected90 = string.Format("{0:MMMM}", birRelease);
+            model.yearbirbirreaprojected90 = string.Format("{0:yyyy}", birRelease);
+            model.birrealeasedprojected90 = birRelease;
 
-            DateTime pre = Notice.AddDays(135);
-            model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", pre);
-            model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", pre);
-            model.prerodsubprojected45 = pre;
+            DateTime preRodSubmission = Notice.AddDays(135);
+            model.mo_prerodsubprojected45 = string.Format("{0:MMMM}", preRodSubmission);
+            model.yr_prerodsubprojected45 = string.Format("{0:yyyy}", preRodSubmission);
+            model.prerodsubprojected45 = preRodSubmission;
 
-            DateTime rods = Notice.AddDays(195);
-            model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rods);
-            model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rods);
-            model.rodsubprojected60 = rods;
+            DateTime rodSubmission = Notice.AddDays(195);
+            model.mo_rodsubprojected60 = string.Format("{0:MMMM}", rodSubmission);
+            model.yr_rodsubprojected60 = string.Format("{0:yyyy}", rodSubmission);
+            model.rodsubprojected60 = rodSubmission;
 
-            DateTime assprerod = Notice.AddDays(210);
-            model.mo_preasssubprojected15 = string.Format("{0:MMMM}", assprerod);
-            model.yr_preasssubprojected15 = string.Format("{0:yyyy}", assprerod);
-            model.preasssubprojected15 = assprerod;
+            DateTime preAssessorSubmission = Notice.AddDays(210);
+            model.mo_preasssubprojected15 = string.Format("{0:MMMM}", preAssessorSubmission);
+            model.yr_preasssubprojected15 = string.Format("{0:yyyy}", preAssessorSubmission);
+            model.preasssubprojected15 = preAssessorSubmission;
 
-            DateTime assprerel = Notice.AddDays(270);
-            model.mo_assrelprojected60 = string.Format("{0:MMMM}", assprerel);
-            model.yr_assrelprojected60 = string.Format("{0:yyyy}", assprerel);
-            model.assrelprojected60 = assprerel;
+            DateTime assessorRelease = Notice.AddDays(270);
+            model.mo_assrelprojected60 = string.Format("{0:MMMM}", assessorRelease);
+            model.yr_assrelprojected60 = string.Format("{0:yyyy}", assessorRelease);
+            model.assrelprojected60 = assessorRelease;
 
             db.Entry(model).State = System.Data.Entity.EntityState.Modified;
             db.SaveChanges();

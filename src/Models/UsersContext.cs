@@ -23,7 +23,7 @@ namespace AlneRio.Models
         public DbSet<Document> documents { get; set; }
         public DbSet<ProjectDocs> projectdocs { get; set; }
         public DbSet<Client> client { get; set; }
-        public DbSet<Docs> Docss { get; set; }
+        public DbSet<Docs> developers { get; set; }
         public DbSet<Project> project { get; set; }
         public DbSet<Location> location { get; set; }
         public DbSet<RDLocation> rdlocation { get; set; }

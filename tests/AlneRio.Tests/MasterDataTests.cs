@@ -24,11 +24,11 @@ namespace AlneRio.Tests
             string name = Site.Unique("D");
             Assert.Equal("savedeveloper", Site.Controller().Save_Docs(name));
             Assert.Equal("This project was already exist.", Site.Controller().Save_Docs(name));
-            var saved = db.Docss.Single(d => d.developer == name);
+            var saved = db.developers.Single(d => d.developer == name);
             Assert.Equal("tester", saved.create_by);
             Assert.Equal("updated", Site.Controller().UpdateDocs(saved.id, name + "B"));
             Assert.Equal("deletedeveloper", Site.Controller().DeleteDeveloper(saved.id));
-            var stored = new UsersContext().Docss.Find(saved.id);
+            var stored = new UsersContext().developers.Find(saved.id);
             Assert.Equal(name + "B", stored.developer);
             Assert.Equal(2, stored.status);
         }
