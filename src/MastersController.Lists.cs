@@ -12,7 +12,7 @@ namespace AlneRio.Controllers
 {
     public partial class MastersController : Controller
     {
-        //Edit
+        //Delete Client
         [HttpPost]
         public string GetNameFromMasterInput(int id, string name)
         {

@@ -621,7 +621,7 @@ namespace AlneRio.Controllers
         }
         #endregion
 
-        #region Update to Update to BIR
+        #region Update BIR Location
 
         [HttpPost]
         public string UpdateAccountClientBIR(int id, string BirLoc, string RdLoc, string AssLoc)
@@ -651,7 +651,7 @@ namespace AlneRio.Controllers
         }
         #endregion
 
-        #region 3 Save to ROD Location
+        #region Update ROD Location
 
         [HttpPost]
         public string UpdateAccountClientROD(int id, string BirLoc, string RdLoc, string AssLoc)
@@ -668,7 +668,7 @@ namespace AlneRio.Controllers
         }
         #endregion
 
-        #region Save to ASS Location
+        #region Update ASS Location
 
         [HttpPost]
         public string UpdateAccountClientASS(int id, string BirLoc, string RdLoc, string AssLoc)
